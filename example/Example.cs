@@ -80,7 +80,7 @@ public static class Example
 	{
 		New ("Main Camera", null, "MainCamera").AddComponent<Camera> ().gameObject.AddComponent<CameraControl> ();
 		for (int i = 0; i < 4; i++)
-			New ("Spawn" + (i + 1), null, "Spawn", i % 2 * 20f - 10f, 0f, i / 2 * 20f - 10f);
+			New ("Spawn" + (i + 1), null, "Spawn", i % 2 * 20f, 0f, i / 2 * 20f);
 
 		GameObject ui = New ("PlayerDisplay");
 		ui.AddComponent<HorizontalLayoutGroup> ();

@@ -31,7 +31,6 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public void SetActive (bool value) => active = value;
 		public bool CompareTag (string value) => tag == value;
