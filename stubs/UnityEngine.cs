@@ -254,7 +254,7 @@ namespace UnityEngine
 		static void Run (string message, Func<MonoBehaviour, bool> when)
 		{
 			foreach (MonoBehaviour b in objects.ToList ().SelectMany (o => o.GetComponents<MonoBehaviour> ()))
-				if (objects.Contains (b.gameObject) && b.gameObject.activeInHierarchy && when (b))
+				if (b.gameObject.activeInHierarchy && when (b))
 					Send (b, message);
 		}
 
