@@ -115,8 +115,8 @@ public class LeaderBoards : MonoBehaviour {
 			rb.velocity = new Vector3 (0f, 0f, 0f);
 
 			rb.constraints = RigidbodyConstraints.FreezeRotationX;
-			rb.constraints = RigidbodyConstraints.FreezeRotationY;
-			rb.constraints = RigidbodyConstraints.FreezeRotationZ;
+			rb.constraints |= RigidbodyConstraints.FreezeRotationY;
+			rb.constraints |= RigidbodyConstraints.FreezeRotationZ;
 
 
 
