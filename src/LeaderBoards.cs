@@ -236,18 +236,11 @@ public class LeaderBoards : MonoBehaviour {
 
 		// Nicks are saved from the displayed labels, so the labels must already hold the shifted
 		// order.
-		string nickText01String = nickText01.text;
-		string nickText02String = nickText02.text;
-		string nickText03String = nickText03.text;
-		string nickText04String = nickText04.text;
-		string nickText05String = nickText05.text;
-
-
-		PlayerPrefs.SetString ("nickText01", nickText01String);
-		PlayerPrefs.SetString ("nickText02", nickText02String);
-		PlayerPrefs.SetString ("nickText03", nickText03String);
-		PlayerPrefs.SetString ("nickText04", nickText04String);
-		PlayerPrefs.SetString ("nickText05", nickText05String);
+		PlayerPrefs.SetString ("nickText01", nickText01.text);
+		PlayerPrefs.SetString ("nickText02", nickText02.text);
+		PlayerPrefs.SetString ("nickText03", nickText03.text);
+		PlayerPrefs.SetString ("nickText04", nickText04.text);
+		PlayerPrefs.SetString ("nickText05", nickText05.text);
 
 
 		PlayerPrefs.SetInt ("scoreText01", scores01);
