@@ -60,6 +60,6 @@ public class Player : NetworkBehaviour
 	protected void HookPlayerColorChanged(Color newColor)
 	{
 		playerColor = newColor;
-		materialToColor.material.color = (newColor);
+		materialToColor.material.color = newColor;
 	}
 }
