@@ -7,9 +7,9 @@ using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
 // Drives the example's scenes as its commands do; each test starts from an empty PlayerPrefs file.
-public class JobTests
+public class RideAndArenaTests
 {
-	public JobTests ()
+	public RideAndArenaTests ()
 	{
 		File.Delete ("PlayerPrefs.txt");
 		Example.Register ();
